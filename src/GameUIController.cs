@@ -55,9 +55,9 @@ public class GameUIController : MonoBehaviour
     {
         Time.timeScale = 1;
         Rewrite();
-        Globel.witchPart++;
         if ((Globel.witchMap == 2) && (Globel.witchPart == 8))
             return;
+        Globel.witchPart++;
         // Going past level 8 wraps to level 0 of the next map.
         if (Globel.witchPart == 9)
         {
