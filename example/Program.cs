@@ -25,7 +25,7 @@ public static class Host
         Engine.Load("begin");
     }
 
-    // Runs one command; each but move, frames and look ends with one frame.
+    // Runs one command; each but move and look ends with one frame.
     public static string Do(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -42,9 +42,10 @@ public static class Host
                 EasyJoystick.held = new Vector2(float.Parse(words[1]), float.Parse(words[2]));
                 return "";
             case "frames":
-                for (int i = 0; i < int.Parse(words[1]); i++)
+                // The last of the N frames runs below.
+                for (int i = 1; i < int.Parse(words[1]); i++)
                     Engine.Frame(1 / 60f);
-                return "";
+                break;
             case "touch" when target?.GetComponent<Collider2D>() != null:
                 Engine.contacts.Add((player, target.GetComponent<Collider2D>()));
                 break;
@@ -55,6 +56,9 @@ public static class Host
         }
         Engine.Frame(1 / 60f);
         Input.held.Clear();
+        // A scene asked for during the frame loads and plays its first frame before the screen shows.
+        while (Application.levelToLoad != null)
+            Engine.Frame(1 / 60f);
         return "";
     }
 

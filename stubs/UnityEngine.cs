@@ -178,6 +178,8 @@ namespace UnityEngine
 
         public static void Frame(float seconds)
         {
+            if (Application.levelToLoad != null)
+                Load(Application.levelToLoad);
             Time.deltaTime = seconds * Time.timeScale;
             Time.frameCount++;
             Live().Where(started.Add).ToList().ForEach(b => Send(b, "Start"));
@@ -187,8 +189,6 @@ namespace UnityEngine
             contacts.Clear();
             Live().ForEach(b => Send(b, "Update"));
             Live().ForEach(b => Send(b, "LateUpdate"));
-            if (Application.levelToLoad != null)
-                Load(Application.levelToLoad);
         }
     }
 }
