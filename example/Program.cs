@@ -7,8 +7,6 @@ using UnityEngine;
 
 public static class Host
 {
-    public static GameObject player;
-
     public static void Main()
     {
         Start();
@@ -47,7 +45,7 @@ public static class Host
                     Engine.Frame(1 / 60f);
                 break;
             case "touch" when target?.GetComponent<Collider2D>() != null:
-                Engine.contacts.Add((player, target.GetComponent<Collider2D>()));
+                Engine.contacts.Add((Engine.objects.Find(o => o.name == "player"), target.GetComponent<Collider2D>()));
                 break;
             case "look":
                 return Look();
@@ -169,7 +167,7 @@ public static class Host
             game.easyTouch = Make("joystick", null, false);
             game.easyTouch.AddComponent<EasyJoystick>();
 
-            player = Make("player");
+            var player = Make("player");
             var controller = player.AddComponent<PlayerController>();
             controller.moveSpeed = 5;
             controller.win = win;
