@@ -89,6 +89,7 @@ public class GameUIController : MonoBehaviour
         time += Time.deltaTime;
         if (Input.GetKey(KeyCode.Escape))
         {
+            Time.timeScale = 1;
             Application.LoadLevel("chosemap");
         }
     }

@@ -215,5 +215,7 @@ public class JobTests
         Assert.False(Saved(1).canChose);
         Play("key escape");
         Assert.Equal("begin", Application.loadedLevelName);
+        Play("click start", "click level0", "key escape", "key escape", "frames 25");
+        Assert.Equal("click1", Find("click").GetComponent<UISprite>().spriteName);
     }
 }
