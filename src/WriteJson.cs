@@ -1,26 +1,106 @@
-using UnityEngine;
+using System;
+using System.Text;
+using System.IO;
 using LitJson;
 
-/// <summary>
-/// One entry per level. Score holds whole seconds, with 0 meaning no time yet.
-/// </summary>
-public class Part : MonoBehaviour
+public class WriteJson
 {
-    public int map;
-    public int part;
-    public bool canChose;
-    public int score;
-}
+    private static WriteJson instance;
 
-public class Globel
-{
+    public static WriteJson GetInstance()
+    {
+        if (instance == null)
+        {
+            instance = new WriteJson();
+        }
+        return instance;
+    }
+
     /// <summary>
-    /// Indexed as map * 9 + level, giving 27 entries for three maps.
+    /// True when a save file exists at the path.
     /// </summary>
-    public static  Part[] parts;
-    //为了找到数据以及给接下来的场景传参，写为全局变量
-    public static int witchMap;
-    public static int witchPart;
-    //用来写入的位置
-    public static string url = Application.persistentDataPath + "/date.txt";
+    public Boolean DateHave(string url)
+    {
+        if (File.Exists(url))
+        {
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Always replaces the save file with the given stages, unlike Write.
+    /// </summary>
+    public void ReWrite(string url, Part[] parts)
+    {
+        FileInfo file = new FileInfo(url);
+        if(File.Exists(url))
+        {
+            File.Delete(url);
+        }
+            StreamWriter st = file.CreateText();
+            StringBuilder sb = new StringBuilder();
+            // The whole document is built in memory and written as a single line.
+            JsonWriter write = new JsonWriter(sb);
+            write.WriteObjectStart();
+            write.WritePropertyName("Parts");
+            write.WriteArrayStart();
+            for (int i = 0; i < parts.Length; i++)
+            {
+                write.WriteObjectStart();
+                write.WritePropertyName("map");
+                // Every value is written as a JSON string, which ReadJson expects. A bool gives
+                // "True" or "False", and bool.Parse accepts both.
+                write.Write(parts[i].map.ToString());
+                write.WritePropertyName("part");
+                write.Write(parts[i].part.ToString());
+                write.WritePropertyName("canChose");
+                write.Write(parts[i].canChose.ToString());
+                write.WritePropertyName("score");
+                write.Write(parts[i].score.ToString());
+                write.WriteObjectEnd();
+            }
+            write.WriteArrayEnd();
+            write.WriteObjectEnd();
+            st.WriteLine(sb.ToString());
+            st.Close();
+            st.Dispose();        
+    }
+
+    /// <summary>
+    /// Writes the stages only when no save file exists yet. An existing file is left untouched, so
+    /// this cannot overwrite progress.
+    /// </summary>
+    public void Write(string url,Part[] parts)
+    {
+        FileInfo file = new FileInfo(url);
+        if (!File.Exists(url))
+        {
+            StreamWriter st = file.CreateText();
+            StringBuilder sb = new StringBuilder();
+            JsonWriter write = new JsonWriter(sb);
+            write.WriteObjectStart();
+            write.WritePropertyName("Parts");
+            write.WriteArrayStart();
+            for (int i = 0; i < parts.Length; i++)
+            {
+                write.WriteObjectStart();
+                write.WritePropertyName("map");
+                write.Write(parts[i].map.ToString());
+                write.WritePropertyName("part");
+                write.Write(parts[i].part.ToString());
+                write.WritePropertyName("canChose");
+                write.Write(parts[i].canChose.ToString());
+                write.WritePropertyName("score");
+                write.Write(parts[i].score.ToString());
+                write.WriteObjectEnd();
+            }
+            write.WriteArrayEnd();
+            write.WriteObjectEnd();
+            st.WriteLine(sb.ToString());
+            st.Close();
+            st.Dispose();
+        }        
+    }
+
 }
